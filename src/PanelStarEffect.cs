@@ -1,0 +1,17 @@
+using UnityEngine;
+
+[System.Serializable]
+public class PanelStarEffect : MonoBehaviour {
+    /// <summary>
+    /// Particle prefab copied at this object's position whenever the hit object is named "panel".
+    /// </summary>
+    public ParticleEmitter stars;
+    public PanelStarEffect() {}
+    public virtual void  Update () {
+        RaycastHit info = new RaycastHit();
+        if ((((GameObject) info.collider.gameObject).name) == "panel") {Object.Instantiate(stars, ((Component) this).transform.position, ((Component) this).transform.rotation);}
+    }
+    
+    public virtual void  Main () {}
+    
+}

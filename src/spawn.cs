@@ -1,0 +1,18 @@
+using UnityEngine;
+
+[System.Serializable]
+public class spawn : MonoBehaviour {
+    public Rigidbody ballFab;
+    public spawn() {}
+    public virtual void  Update () {
+        Vector3 fwd = ((Component) this).transform.TransformDirection(Vector3.up);
+        RaycastHit info = new RaycastHit();
+        // Spawns a ball on every frame in which the ray hits "dropper", so there can be several
+        // per second.
+        if (Physics.Raycast(((Component) this).transform.position, fwd, out info, 10) && (((GameObject) info.collider.gameObject).name) == "dropper") {Object.Instantiate(ballFab, ((Component) this).transform.position, ((Component) this).transform.rotation);}
+    }
+    
+    public virtual void  Main () {
+    }
+    
+}

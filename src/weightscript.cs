@@ -1,0 +1,17 @@
+using UnityEngine;
+
+[System.Serializable]
+public class weightscript : MonoBehaviour {
+    public weightscript() {}
+    public virtual void  Update () {
+        Vector3 fwd = ((Component) this).transform.TransformDirection(Vector3.up);
+        RaycastHit info = new RaycastHit();
+        // Same as SmallBallActivator: a "smallball" within 10 units above gets a Rigidbody.
+        if (Physics.Raycast(((Component) this).transform.position, fwd, out info, 10)) {if ((((GameObject) info.collider.gameObject).name) == "smallball") {((GameObject) info.collider.gameObject).AddComponent<Rigidbody>();
+        ((GameObject) info.collider.gameObject).GetComponent<Rigidbody>();}}
+    }
+    
+    public virtual void  Main () {
+    }
+    
+}
