@@ -8,8 +8,9 @@ public class PanelStarEffect : MonoBehaviour {
     public ParticleEmitter stars;
     public PanelStarEffect() {}
     public virtual void  Update () {
+        Vector3 fwd = ((Component) this).transform.TransformDirection(Vector3.up);
         RaycastHit info = new RaycastHit();
-        if ((((GameObject) info.collider.gameObject).name) == "panel") {Object.Instantiate(stars, ((Component) this).transform.position, ((Component) this).transform.rotation);}
+        if (Physics.Raycast(((Component) this).transform.position, fwd, out info, 10) && (((GameObject) info.collider.gameObject).name) == "panel") {Object.Instantiate(stars, ((Component) this).transform.position, ((Component) this).transform.rotation);}
     }
     
     public virtual void  Main () {}
