@@ -1,6 +1,5 @@
-// A stand-in for the Unity engine, not the engine: only the members that src/ calls, and a scene
-// with a frame loop (Scene) so that the scripts run in a plain .NET program. What a person would
-// see or hear is printed as one console line.
+// A stand-in for the Unity engine: only the members that src/ calls, with a scene and its frame
+// loop (Scene). What a person would see or hear is one console line.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,8 +9,6 @@ namespace UnityEngine {
     public class Object {
         public string name;
 
-        // A copy of the original's GameObject and its components, put in the scene; it returns the
-        // copy of what was passed.
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
             GameObject from = original as GameObject ?? ((Component) original).gameObject;
             GameObject copy = new GameObject(from.name + "(Clone)");
@@ -26,9 +23,7 @@ namespace UnityEngine {
             return original == from ? copy : copy.components[from.components.IndexOf((Component) original)];
         }
 
-        public static void Destroy(Object obj) {
-            Scene.objects.Remove(obj as GameObject);
-        }
+        public static void Destroy(Object obj) { Scene.objects.Remove(obj as GameObject); }
     }
 
     public class GameObject : Object {
@@ -51,13 +46,9 @@ namespace UnityEngine {
             return component;
         }
 
-        public T GetComponent<T>() where T : Component {
-            return (T) components.FirstOrDefault(component => component is T);
-        }
+        public T GetComponent<T>() where T : Component { return (T) components.FirstOrDefault(component => component is T); }
 
-        public static GameObject Find(string name) {
-            return Scene.objects.FirstOrDefault(gameObject => gameObject.name == name);
-        }
+        public static GameObject Find(string name) { return Scene.objects.FirstOrDefault(gameObject => gameObject.name == name); }
     }
 
     public class Component : Object {
@@ -66,9 +57,7 @@ namespace UnityEngine {
         public Rigidbody rigidbody { get { return gameObject.GetComponent<Rigidbody>(); } }
         public AudioSource audio { get { return gameObject.GetComponent<AudioSource>(); } }
 
-        public Component GetComponent(Type type) {
-            return gameObject.components.FirstOrDefault(type.IsInstanceOfType);
-        }
+        public Component GetComponent(Type type) { return gameObject.components.FirstOrDefault(type.IsInstanceOfType); }
     }
 
     public class Transform : Component {
@@ -93,59 +82,35 @@ namespace UnityEngine {
         }
     }
 
-    public class MonoBehaviour : Component {
-        public void StartCoroutine(IEnumerator routine) {
-            Scene.Resume(routine);
-        }
-    }
+    public class MonoBehaviour : Component { public void StartCoroutine(IEnumerator routine) { Scene.Resume(routine); } }
 
-    // A sphere of this radius around its object.
-    public class Collider : Component {
-        public float radius = 0.5f;
-    }
+    public class Collider : Component { public float radius = 0.5f; } // a sphere around its object
 
     public class CharacterController : Collider {
         public bool isGrounded;
-
-        public void Move(Vector3 motion) {
-            transform.position += motion;
-        }
+        public void Move(Vector3 motion) { transform.position += motion; }
     }
 
     public class Rigidbody : Component {
         public Vector3 velocity;
-        public float mass = 1;
-
-        public void AddForce(Vector3 force) {
-            velocity += force * (Time.deltaTime / mass);
-        }
+        public void AddForce(Vector3 force) { velocity += force * Time.deltaTime; } // a mass of 1
     }
 
-    public class AudioClip : Object {
-    }
+    public class AudioClip : Object { }
 
     public class AudioSource : Component {
-        public void PlayOneShot(AudioClip clip) {
-            Console.WriteLine(gameObject.name + " plays " + clip.name);
-        }
+        public void PlayOneShot(AudioClip clip) { Console.WriteLine(gameObject.name + " plays " + clip.name); }
     }
 
     public class Animation : Component {
-        public void Play(string animation) {
-            Console.WriteLine(gameObject.name + " plays animation " + animation);
-        }
+        public void Play(string animation) { Console.WriteLine(gameObject.name + " plays animation " + animation); }
     }
 
-    public class ParticleEmitter : Component {
-    }
+    public class ParticleEmitter : Component { }
 
-    public class Collision {
-        public GameObject gameObject;
-    }
+    public class Collision { public GameObject gameObject; }
 
-    public struct RaycastHit {
-        public Collider collider;
-    }
+    public struct RaycastHit { public Collider collider; }
 
     public static class Physics {
         // The nearest collider that the ray meets within maxDistance; one that holds the origin is
@@ -166,15 +131,13 @@ namespace UnityEngine {
             return hitInfo.collider != null;
         }
 
-        static float Dot(Vector3 a, Vector3 b) {
-            return a.x * b.x + a.y * b.y + a.z * b.z;
-        }
+        static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
     }
 
     public struct Vector3 {
         public float x, y, z;
         public static Vector3 up = new Vector3(0, 1, 0);
-        public static Vector3 zero = new Vector3(0, 0, 0);
+        public static Vector3 zero;
 
         public Vector3(float x, float y, float z) {
             this.x = x;
@@ -182,21 +145,10 @@ namespace UnityEngine {
             this.z = z;
         }
 
-        public static Vector3 operator +(Vector3 a, Vector3 b) {
-            return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
-        }
-
-        public static Vector3 operator -(Vector3 a) {
-            return new Vector3(-a.x, -a.y, -a.z);
-        }
-
-        public static Vector3 operator *(Vector3 a, float d) {
-            return new Vector3(a.x * d, a.y * d, a.z * d);
-        }
-
-        public override string ToString() {
-            return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z);
-        }
+        public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
+        public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
+        public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
+        public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z); }
     }
 
     public struct Quaternion {
@@ -221,65 +173,37 @@ namespace UnityEngine {
         public float r, g, b, a;
         public static Color blue = new Color { b = 1, a = 1 };
         public static Color green = new Color { g = 1, a = 1 };
-
-        public override string ToString() {
-            return string.Format("RGBA({0}, {1}, {2}, {3})", r, g, b, a);
-        }
+        public override string ToString() { return string.Format("RGBA({0}, {1}, {2}, {3})", r, g, b, a); }
     }
 
     public class WaitForSeconds {
         public float seconds;
-
-        public WaitForSeconds(float seconds) {
-            this.seconds = seconds;
-        }
+        public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public static class Time {
-        public static float deltaTime;
-    }
+    public static class Time { public static float deltaTime; }
 
     public static class Input {
         public static Dictionary<string, float> axes = new Dictionary<string, float>();
         public static HashSet<string> buttons = new HashSet<string>();
         internal static HashSet<string> lastFrame = new HashSet<string>();
 
-        public static float GetAxis(string axisName) {
-            axes.TryGetValue(axisName, out float value);
-            return value;
-        }
+        public static float GetAxis(string axisName) { return axes.TryGetValue(axisName, out float value) ? value : 0; }
 
-        public static bool GetButton(string buttonName) {
-            return buttons.Contains(buttonName);
-        }
-
-        public static bool GetButtonUp(string buttonName) {
-            return lastFrame.Contains(buttonName) && !buttons.Contains(buttonName);
-        }
+        public static bool GetButton(string buttonName) { return buttons.Contains(buttonName); }
+        public static bool GetButtonUp(string buttonName) { return lastFrame.Contains(buttonName) && !buttons.Contains(buttonName); }
     }
 
     public static class Debug {
-        public static void Log(object message) {
-            Console.WriteLine(message);
-        }
-
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) {
-            Console.WriteLine("DrawRay " + start + " " + dir + " " + color);
-        }
+        public static void Log(object message) { Console.WriteLine(message); }
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { Console.WriteLine("DrawRay " + start + " " + dir + " " + color); }
     }
 
-    public static class Mathf {
-        public static int Abs(int value) {
-            return Math.Abs(value);
-        }
-    }
+    public static class Mathf { public static int Abs(int value) { return Math.Abs(value); } }
 
     public static class Random {
         static System.Random random = new System.Random();
-
-        public static int Range(int min, int max) {
-            return random.Next(min, max);
-        }
+        public static int Range(int min, int max) { return random.Next(min, max); }
     }
 
     // Unity's part at run time: the objects of the scene and the frame loop. A prefab is a
