@@ -91,7 +91,7 @@ public static class Program {
         player.OnTriggerEnter(coin.GetComponent<Collider>());
         player.OnTriggerEnter(Thing("pebble", 40, 0.5f).GetComponent<Collider>());
         cannon.BOOM();
-        Debug.Log("view rotation.z " + roll.transform.rotation.z + ", player rotation.y " + controller.transform.rotation.y);
+        Debug.Log("view rotation.z " + roll.transform.rotation.z + ", player eulerAngles.y " + controller.transform.eulerAngles.y);
 
         foreach (GameObject gameObject in Scene.objects) {
             Debug.Log(gameObject.name + " " + gameObject.transform.position);

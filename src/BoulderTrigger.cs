@@ -18,7 +18,7 @@ public class BoulderTrigger : MonoBehaviour {
         // The flag makes the weight spawn only once even though the ray keeps hitting "dropper"
         // every frame.
         if ((((GameObject) info.collider.gameObject).name) == "dropper" && !weightDropped) {makeWeight();}
-        if ((((GameObject) info.collider.gameObject).name) == "boulders(Clone)") {destroyBoulder();}}
+        if ((((GameObject) info.collider.gameObject).name) == "boulders(Clone)") {destroyBoulder((GameObject) info.collider.gameObject);}}
     }
     
     public virtual void  makeWeight () {
@@ -26,11 +26,10 @@ public class BoulderTrigger : MonoBehaviour {
         Object.Instantiate(block, weightPos.position, weightPos.rotation);
     }    
     
-    public virtual void  destroyBoulder () {
+    public virtual void  destroyBoulder (GameObject boulder) {
         Object.Instantiate(stars, ((Component) this).transform.position, ((Component) this).transform.rotation);
-        // Removes the first object named "boulders(Clone)", which is the name Unity gives an
-        // instantiated copy of the "boulders" prefab.
-        Object.Destroy(GameObject.Find("boulders(Clone)"));
+        // Removes the boulder that the ray hit.
+        Object.Destroy(boulder);
         Object.Instantiate(stars, boulderPos.position, boulderPos.rotation);
         ((Component) this).audio.PlayOneShot(myClip);
     }

@@ -23,13 +23,13 @@ public class platformer : MonoBehaviour {
         // Steering and jumping are read only while grounded; in the air the last moveDirection
         // carries on.
         if (controller.isGrounded) {if (horiz > 0) {moveDirection = new Vector3(horiz, 0, 0);
-            Quaternion rotation = ((Component) this).transform.rotation;
+            Vector3 rotation = ((Component) this).transform.eulerAngles;
             // Any input not above zero, including none, takes the 180 branch.
             rotation.y = 0;
-            ((Component) this).transform.rotation = rotation;} else {moveDirection = new Vector3(horiz, 0, 0);
-            Quaternion rotation = ((Component) this).transform.rotation;
+            ((Component) this).transform.eulerAngles = rotation;} else {moveDirection = new Vector3(horiz, 0, 0);
+            Vector3 rotation = ((Component) this).transform.eulerAngles;
             rotation.y = 180;
-            ((Component) this).transform.rotation = rotation;}
+            ((Component) this).transform.eulerAngles = rotation;}
         moveDirection *= mySpeed;
         if (Input.GetButton("Jump")) {moveDirection.y = jumpAmount;}}
         // Gravity is subtracted once per frame and scaled by deltaTime, then the result is scaled

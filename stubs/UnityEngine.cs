@@ -47,8 +47,6 @@ namespace UnityEngine {
         }
 
         public T GetComponent<T>() where T : Component { return (T) components.FirstOrDefault(component => component is T); }
-
-        public static GameObject Find(string name) { return Scene.objects.FirstOrDefault(gameObject => gameObject.name == name); }
     }
 
     public class Component : Object {
@@ -69,6 +67,22 @@ namespace UnityEngine {
                 * new Quaternion(-rotation.x, -rotation.y, -rotation.z, rotation.w);
             return new Vector3(turned.x, turned.y, turned.z);
         }
+
+        // Degrees in 0..360, turned z first, then x, then y.
+        public Vector3 eulerAngles {
+            get {
+                Quaternion q = rotation;
+                return new Vector3(Degrees(Math.Asin(Math.Clamp(2 * (q.w * q.x - q.y * q.z), -1, 1))),
+                    Degrees(Math.Atan2(2 * (q.x * q.z + q.w * q.y), 1 - 2 * (q.x * q.x + q.y * q.y))),
+                    Degrees(Math.Atan2(2 * (q.x * q.y + q.w * q.z), 1 - 2 * (q.x * q.x + q.z * q.z))));
+            }
+            set {
+                rotation = new Quaternion(0, 0, 0, 1);
+                Rotate(value.x, value.y, value.z);
+            }
+        }
+
+        static float Degrees(double radians) { return (float) ((radians * 180 / Math.PI + 360) % 360); }
 
         // Degrees about the local axes, z first, then x, then y.
         public void Rotate(float xAngle, float yAngle, float zAngle) {

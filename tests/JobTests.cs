@@ -185,16 +185,16 @@ public class JobTests {
         Input.buttons.Add("Jump");
         Run(1);
         Assert.Equal(new Vector3(5, 9.75f, 0), controller.transform.position);
-        Assert.Equal(0, controller.transform.rotation.y);
+        Assert.Equal(0, controller.transform.eulerAngles.y);
         controller.isGrounded = false;
         Input.axes["Horizontal"] = -1;
         Run(1);
         Assert.Equal(new Vector3(10, 19.25f, 0), controller.transform.position);
-        Assert.Equal(0, controller.transform.rotation.y);
+        Assert.Equal(0, controller.transform.eulerAngles.y);
         controller.isGrounded = true;
         Run(1);
         Assert.Equal(5, controller.transform.position.x);
-        Assert.Equal(180, controller.transform.rotation.y);
+        Assert.Equal(180, controller.transform.eulerAngles.y, 3);
     }
 
     [Fact]
