@@ -14,11 +14,11 @@ public class BoulderTrigger : MonoBehaviour {
         RaycastHit info = new RaycastHit();
         // Each frame checks what lies up to 10 units along local up; a "faller" gets a Rigidbody
         // so it drops.
-        if (Physics.Raycast(((Component) this).transform.position, fwd, out info, 10)) {if ((((GameObject) info.collider.gameObject).name) == "faller") {((GameObject) info.collider.gameObject).AddComponent<Rigidbody>();}
+        if (Physics.Raycast(transform.position, fwd, out info, 10)) {if (info.collider.gameObject.name == "faller") {info.collider.gameObject.AddComponent<Rigidbody>();}
         // The flag makes the weight spawn only once even though the ray keeps hitting "dropper"
         // every frame.
-        if ((((GameObject) info.collider.gameObject).name) == "dropper" && !weightDropped) {makeWeight();}
-        if ((((GameObject) info.collider.gameObject).name) == "boulders(Clone)") {destroyBoulder((GameObject) info.collider.gameObject);}}
+        if (info.collider.gameObject.name == "dropper" && !weightDropped) {makeWeight();}
+        if (info.collider.gameObject.name == "boulders(Clone)") {destroyBoulder(info.collider.gameObject);}}
     }
     
     public virtual void  makeWeight () {

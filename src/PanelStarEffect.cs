@@ -10,7 +10,7 @@ public class PanelStarEffect : MonoBehaviour {
     public virtual void  Update () {
         Vector3 fwd = ((Component) this).transform.TransformDirection(Vector3.up);
         RaycastHit info = new RaycastHit();
-        if (Physics.Raycast(((Component) this).transform.position, fwd, out info, 10) && (((GameObject) info.collider.gameObject).name) == "panel") {Object.Instantiate(stars, ((Component) this).transform.position, ((Component) this).transform.rotation);}
+        if (Physics.Raycast(transform.position, fwd, out info, 10) && info.collider.gameObject.name == "panel") {Object.Instantiate(stars, transform.position, transform.rotation);}
     }
     
     public virtual void  Main () {}

@@ -10,10 +10,10 @@ public class RayDoorController : MonoBehaviour {
         Debug .DrawRay (transform .position, fwd * 10, Color .green);
         // The same 10-unit ray is cast up to three times, and each cast reacts to a different
         // object name.
-        if (Physics.Raycast(((Component) this).transform.position, fwd, out info, 10) && (((GameObject) info.collider.gameObject).name) == "panel") {Object.Instantiate(stars, ((Component) this).transform.position, ((Component) this).transform.rotation);}
+        if (Physics.Raycast(transform.position, fwd, out info, 10) && info.collider.gameObject.name == "panel") {Object.Instantiate(stars, transform.position, transform.rotation);}
         // Hitting "ball" plays the door_open animation on the ball object itself.
-        if (Physics.Raycast(((Component) this).transform.position, fwd, out info, 10) && (((GameObject) info.collider.gameObject).name) == "ball") {((GameObject) info.collider.gameObject).animation.Play("door_open");}
-        if (Physics.Raycast(((Component) this).transform.position, fwd, out info, 10) && (((GameObject) info.collider.gameObject).name) == "top") {((GameObject) info.collider.gameObject).animation.Play("topdown");}
+        if (Physics.Raycast(transform.position, fwd, out info, 10) && info.collider.gameObject.name == "ball") {info.collider.gameObject.animation.Play("door_open");}
+        if (Physics.Raycast(transform.position, fwd, out info, 10) && info.collider.gameObject.name == "top") {info.collider.gameObject.animation.Play("topdown");}
     }
     
     public virtual void  Main () {}

@@ -5,7 +5,7 @@ public class TunnelCollisionDestroyer : MonoBehaviour {
     public TunnelCollisionDestroyer() {}
     public virtual void OnCollisionEnter (Collision myCollision) {
         // Removes only objects named "tunnel-base" that collide with this one.
-        if ((((GameObject) myCollision.gameObject).name) == "tunnel-base") {Object.Destroy((Object) myCollision.gameObject);}
+        if (myCollision.gameObject.name == "tunnel-base") {Object.Destroy(myCollision.gameObject);}
     }
     
     public virtual void  Main () {}

@@ -41,9 +41,9 @@ public class platformer : MonoBehaviour {
     public virtual void  OnTriggerEnter ( Collider other  ) {
         // Only objects tagged "collectable" are picked up; a burst plays where the pickup was
         // before it is removed.
-        if ((((Component) other).gameObject.tag) == "collectable") {
-            Object.Instantiate(burstPart, ((Component) other).transform.position, ((Component) other).transform.rotation);
-            Object.Destroy(((Component) other).gameObject);
+        if (other.gameObject.tag == "collectable") {
+            Object.Instantiate(burstPart, other.transform.position, other.transform.rotation);
+            Object.Destroy(other.gameObject);
         }
     }
     

@@ -9,7 +9,7 @@ public class raycast : MonoBehaviour {
         RaycastHit info = new RaycastHit();
         Debug .DrawRay (transform .position, fwd * 10, Color .green);
         // Casts along local down, while the green debug line is drawn along local up.
-        if (Physics.Raycast(((Component) this).transform.position, -(fwd), out info, 10) && (((GameObject) info.collider.gameObject).name) == "panel") {Object.Instantiate(stars, ((Component) this).transform.position, ((Component) this).transform.rotation);}
+        if (Physics.Raycast(transform.position, -fwd, out info, 10) && info.collider.gameObject.name == "panel") {Object.Instantiate(stars, transform.position, transform.rotation);}
     }
     
     public virtual void  Main () {}

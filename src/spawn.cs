@@ -9,7 +9,7 @@ public class spawn : MonoBehaviour {
         RaycastHit info = new RaycastHit();
         // Spawns a ball on every frame in which the ray hits "dropper", so there can be several
         // per second.
-        if (Physics.Raycast(((Component) this).transform.position, fwd, out info, 10) && (((GameObject) info.collider.gameObject).name) == "dropper") {Object.Instantiate(ballFab, ((Component) this).transform.position, ((Component) this).transform.rotation);}
+        if (Physics.Raycast(transform.position, fwd, out info, 10) && info.collider.gameObject.name == "dropper") {Object.Instantiate(ballFab, transform.position, transform.rotation);}
     }
     
     public virtual void  Main () {
