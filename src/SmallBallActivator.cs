@@ -11,8 +11,7 @@ public class SmallBallActivator : MonoBehaviour {
         RaycastHit info = new RaycastHit();
         // The ray points along local up and reaches at most 10 units; only an object named exactly
         // "smallball" counts.
-        if (Physics.Raycast(transform.position, fwd, out info, 10) && info.collider.gameObject.name == "smallball") {info.collider.gameObject.AddComponent<Rigidbody>();
-        info.collider.gameObject.GetComponent<Rigidbody>();}
+        if (Physics.Raycast(transform.position, fwd, out info, 10) && info.collider.gameObject.name == "smallball") {info.collider.gameObject.AddComponent<Rigidbody>();}
     }
     
     public virtual void  Main () {}

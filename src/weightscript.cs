@@ -7,8 +7,7 @@ public class weightscript : MonoBehaviour {
         Vector3 fwd = ((Component) this).transform.TransformDirection(Vector3.up);
         RaycastHit info = new RaycastHit();
         // Same as SmallBallActivator: a "smallball" within 10 units above gets a Rigidbody.
-        if (Physics.Raycast(transform.position, fwd, out info, 10)) {if (info.collider.gameObject.name == "smallball") {info.collider.gameObject.AddComponent<Rigidbody>();
-        info.collider.gameObject.GetComponent<Rigidbody>();}}
+        if (Physics.Raycast(transform.position, fwd, out info, 10)) {if (info.collider.gameObject.name == "smallball") {info.collider.gameObject.AddComponent<Rigidbody>();}}
     }
     
     public virtual void  Main () {
