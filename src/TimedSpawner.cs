@@ -46,7 +46,7 @@ public class TimedSpawner : MonoBehaviour {
             Debug.Log("Chose pos 3");
         }
         Rigidbody thingToMake = (Rigidbody) Object.Instantiate( prefab, location.position, location.rotation );
-        thingToMake.AddForce(new Vector3(0,0,0));
+        thingToMake.AddForce(Vector3.zero);
         // Holds spawning true for one second before the timer may run again.
         yield return new WaitForSeconds(1);
         spawning = false;
